@@ -15,6 +15,9 @@ public partial class Case : PageBase
     protected void Page_Load(object sender, EventArgs e)
     {
         User currentUser = Session["UserInfo"] as User;
+        //Beslut skriver bara status: ingen beskrivning eller lösning från en tidigare sparning
+        Session["UpdateCaseDescription"] = DBNull.Value;
+        Session["UpdateCaseSolution"] = DBNull.Value;
         bool isCaseContact = (bool.Parse((sqlIsCaseContact.Select(DataSourceSelectArguments.Empty) as DataView)[0]["CaseHandler"].ToString()));
         bool IsCaseDecisionMaker = (bool.Parse((sqlIsCaseContact.Select(DataSourceSelectArguments.Empty) as DataView)[0]["CaseDecisionMaker"].ToString()));
 

@@ -86,6 +86,11 @@ public partial class Cases : PageBase
                 Session["SelectedCaseId"] = GridView1.DataKeys[0].Value;
         }      
     }
+    protected void GridView1_SelectedIndexChanging(object sender, GridViewSelectEventArgs e)
+    {
+        //Under Mono binds listan om vid val och DataBound väljer då första raden; RowCommand har valt ärendet
+        e.Cancel = true;
+    }
     protected void GridView1_SelectedIndexChanged(object sender, EventArgs e)
     {
         Session["SelectedCaseId"] = GridView1.DataKeys[GridView1.SelectedIndex].Value;

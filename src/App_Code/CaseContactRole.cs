@@ -1,0 +1,5 @@
+public enum CaseContactRole
+{
+    Handler = 1,
+    DecisionMaker = 2
+}

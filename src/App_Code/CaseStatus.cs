@@ -1,0 +1,5 @@
+public enum CaseStatus
+{
+    Approved = 2,
+    NotApproved = 3
+}

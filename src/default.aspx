@@ -1,0 +1,1 @@
+<%@ Page Language="C#" CodeFile="default.aspx.cs" Inherits="_Default" %>
