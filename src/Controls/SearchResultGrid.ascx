@@ -2,7 +2,7 @@
 <script runat="server">
     public string AsRefferer { get; set; }
 </script>
-<asp:GridView ID="GridView1" runat="server" DataSourceID="sqlSearch" AutoGenerateColumns="false" EnableViewState="false">
+<asp:GridView ID="GridView1" runat="server" DataSourceID="sqlSearch" AutoGenerateColumns="false">
     <Columns>
         <asp:TemplateField HeaderText="Nr"><ItemTemplate><a href='Case.aspx?Id=<%# Eval("CaseId") %>&amp;ref=<%# AsRefferer %>'><%# Eval("CaseId") %></a></ItemTemplate></asp:TemplateField>
         <asp:BoundField DataField="CaseName" HeaderText="Namn" />
