@@ -10,7 +10,6 @@ CREATE TABLE InfoItems (InfoId serial, InfoType text, InfoTitle text, InfoText t
 
 CREATE FUNCTION StatusName(int) RETURNS text LANGUAGE sql
   AS $$ SELECT (ARRAY['Öppen', 'Avslutad', 'Godkänd', 'Ej godkänd'])[$1 + 1] $$;
--- Ärenden som användaren skapat eller är kontakt för
 CREATE FUNCTION SeesCase(int, text) RETURNS bool LANGUAGE sql AS $$
   SELECT EXISTS (SELECT 1 FROM Users u JOIN Cases c ON c.CaseId = $1 WHERE u.UserLoginName = $2
     AND (c.CaseCreatedBy = u.UserId OR u.UserId IN (SELECT UserId FROM CaseContacts WHERE CaseId = $1))) $$;

@@ -67,6 +67,10 @@ public partial class Case : PageBase
     }
     protected void btnUpload_Click(object sender, EventArgs e)
     {
+        if (FileUpload1.FileName == "")
+        {
+            return;
+        }
         //get a new guid for the document guid
         string newDocumentUid = Guid.NewGuid().ToString();
         //generate new file name

@@ -10,7 +10,7 @@
 <asp:CheckBox ID="chkShowOthers" runat="server" Text="Visa andras ärenden" AutoPostBack="true" OnCheckedChanged="chkShowOthers_CheckedChanged" />
 <asp:GridView ID="GridView1" runat="server" DataSourceID="sqlCases" DataKeyNames="CaseId" AutoGenerateColumns="false"
     OnRowCommand="GridView1_RowCommand" OnRowDataBound="GridView1_RowDataBound" OnDataBound="GridView1_DataBound"
-    OnSelectedIndexChanging="GridView1_SelectedIndexChanging" OnSelectedIndexChanged="GridView1_SelectedIndexChanged">
+    OnSelectedIndexChanging="GridView1_SelectedIndexChanging">
     <Columns>
         <asp:BoundField DataField="CaseId" HeaderText="Nr" />
         <asp:BoundField DataField="CaseName" HeaderText="Namn" />

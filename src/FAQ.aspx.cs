@@ -11,7 +11,7 @@ public partial class FAQ : PageBase
     protected void Page_Load(object sender, EventArgs e)
     {
 
-        if (Request.QueryString["infoid"] == null || Request.QueryString["infoItem"] == "")
+        if (Request.QueryString["infoid"] == null || Request.QueryString["infoid"] == "")
         {
             InfoItem1.Visible = false;
 

@@ -12,7 +12,7 @@ public partial class Info : PageBase
     protected void Page_Load(object sender, EventArgs e)
     {
 
-        if (Request.QueryString["infoid"] == null || Request.QueryString["infoItem"] == "")
+        if (Request.QueryString["infoid"] == null || Request.QueryString["infoid"] == "")
         {
             InfoItem1.Visible = false;
 

@@ -10,7 +10,7 @@ public partial class KB : PageBase
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (Request.QueryString["infoid"] == null || Request.QueryString["infoItem"] == "")
+        if (Request.QueryString["infoid"] == null || Request.QueryString["infoid"] == "")
         {
             InfoItem1.Visible = false;
 

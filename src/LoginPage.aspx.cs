@@ -60,10 +60,12 @@ public partial class LoginPage : System.Web.UI.Page
             Session["UserLoginName"] = Username;
             Session["UserPassword"] = Password;
 
-            DirectoryEntry objDomain = new DirectoryEntry();
-            objDomain.Username = Username;
-            objDomain.Password = Password;
-            Object aoj = objDomain.NativeObject;
+            using (DirectoryEntry objDomain = new DirectoryEntry())
+            {
+                objDomain.Username = Username;
+                objDomain.Password = Password;
+                Object aoj = objDomain.NativeObject;
+            }
 
             return true;
          }

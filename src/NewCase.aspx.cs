@@ -10,7 +10,7 @@ public partial class NewCase : PageBase
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (!Page.IsPostBack)
+        if (!Page.IsPostBack || Session["NewCaseUid"] == null)
         {
 
             //create new case uid

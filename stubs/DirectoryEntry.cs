@@ -5,7 +5,7 @@ using System.IO;
 
 namespace System.DirectoryServices
 {
-    public class DirectoryEntry
+    public class DirectoryEntry : System.ComponentModel.Component
     {
         public string Username { get; set; }
         public string Password { get; set; }

@@ -41,13 +41,13 @@ public class SiteTests
     public async Task CreateCaseWithReceipt()
     {
         var b = await Browser.LogIn("anvandare", "anvandare");
-        string id = await CreateCase(b, "Skrivare", file: "@manual.txt");
+        string id = await CreateCase(b, "Skrivare", file: "@manual.aspx");
         Assert.Equal($"/Case.aspx?Id={id}", (await b.Post("btnCase")).Url.PathAndQuery);
         Assert.Contains("Ulla Användare Fil: manual lades till ärendet", b.Text);
         Assert.Equal("innehåll", await b.Client.GetStringAsync(Regex.Match(b.Html, "Uploads/manual[^']+").Value));
         Assert.NotEmpty(await CreateCase(b, ""));
         Assert.Equal("/NewCase.aspx", (await b.Post("btnNewCase")).Url.AbsolutePath);
-        await b.Get("NewCaseReceipt.aspx?Id=" + id);
+        Assert.Contains(">&amp;<", (await b.Get("NewCaseReceipt.aspx?Id=%26")).Html);
         Assert.Equal("/Start.aspx", (await b.Post("btnStart")).Url.AbsolutePath);
     }
 
@@ -79,8 +79,9 @@ public class SiteTests
         await b.Post("txtCaseEventText=Ringde kunden", "btnAddCaseEvent");
         Assert.Contains("Hans Handläggare Ringde kunden", b.Text);
         Assert.DoesNotContain("value=\"Ringde", b.Html);
-        Assert.Contains("Fil: bild lades till ärendet", (await b.Post("FileUpload1=@bild.png", "btnUpload")).Text);
+        Assert.Contains("Fil: bild lades till ärendet", (await b.Post("FileUpload1=@bild.ashx", "btnUpload")).Text);
         Assert.Equal("innehåll", await b.Client.GetStringAsync(Regex.Match(b.Html, "Uploads/bild[^']+").Value));
+        await b.Post("btnUpload");
         await b.Post("FormView2$txtDescription=Står still", "FormView2$txtSolution=Ny toner", "btnSave");
         Assert.Contains("Står still Lösning: Ny toner", (await b.Get(page)).Text);
         Assert.Contains("Står still Lösning: Ny toner", (await b.Post("FormView2$txtDescription=Ändrad", "btnDontSave")).Text);
@@ -127,7 +128,8 @@ public class SiteTests
         Assert.Contains($"value=\"{word}\"", (await b.Get("Search.aspx?SearchStr=" + word)).Html);
         Assert.Contains($"href='Case.aspx?Id={id}&amp;ref=Search.aspx'", b.Html);
 
-        var admin = await (await Browser.LogIn("admin", "admin")).Get("Search.aspx");
+        var admin = await Browser.LogIn("admin", "admin");
+        admin.Html = b.Html; // posted in a new session
         Assert.DoesNotContain(word, (await admin.Post("txtSearch=" + word, "btnSearch")).Text);
         Assert.Contains(word, (await admin.Post("txtSearch=" + word, "chkSearchOthers=on", "btnSearch")).Text);
     }

@@ -1,4 +1,3 @@
-using System;
 using System.Web;
 
 public static class Util
