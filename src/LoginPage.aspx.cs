@@ -29,7 +29,7 @@ public partial class LoginPage : System.Web.UI.Page
         {
             authType = dv[0][0].ToString();
         }
-        switch (authType.ToString())
+        switch (authType)
         {
             case "" :
                 e.Authenticated = AuthenticateDS(Login1.UserName, Login1.Password);
