@@ -64,7 +64,7 @@ public partial class LoginPage : System.Web.UI.Page
             {
                 objDomain.Username = Username;
                 objDomain.Password = Password;
-                Object aoj = objDomain.NativeObject;
+                Object nativeObject = objDomain.NativeObject;
             }
 
             return true;
